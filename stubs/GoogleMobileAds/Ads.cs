@@ -1,0 +1,58 @@
+// Stand-in for the ad plugin's classes (not the plugin's code): no network and no real ads;
+// each call prints what it does.
+using System;
+using System.Collections.Generic;
+
+namespace GoogleMobileAds.Api
+{
+    public class AdSize
+    {
+        public static readonly AdSize SmartBanner = new AdSize();
+    }
+
+    public class AdRequest
+    {
+        public const string TestDeviceSimulator = "SIMULATOR";
+
+        public class Builder
+        {
+            List<string> testDevices = new List<string>();
+
+            public Builder AddTestDevice(string deviceId)
+            {
+                testDevices.Add(deviceId);
+                return this;
+            }
+
+            public AdRequest Build() { return new AdRequest(); }
+        }
+    }
+
+    public class BannerView
+    {
+        AdPosition position;
+
+        public BannerView(string adUnitId, AdSize adSize, AdPosition position) { this.position = position; }
+
+        public void LoadAd(AdRequest request) { Console.WriteLine("banner loaded at " + position); }
+
+        public void Destroy() { Console.WriteLine("banner destroyed"); }
+    }
+
+    public class InterstitialAd
+    {
+        bool loaded;
+
+        public InterstitialAd(string adUnitId) { }
+
+        public void LoadAd(AdRequest request)
+        {
+            loaded = true;
+            Console.WriteLine("interstitial loaded");
+        }
+
+        public bool IsLoaded() { return loaded; }
+
+        public void Show() { Console.WriteLine("interstitial shown"); }
+    }
+}
