@@ -119,6 +119,9 @@ public static class Program
         if (go.GetComponent<SliderJoint2D>() is SliderJoint2D joint) {
             parts.Add("motor " + joint.motor.motorSpeed);
         }
+        if (go.GetComponent<AudioSource>() is AudioSource source) {
+            parts.Add("volume " + source.volume);
+        }
         if (go.GetComponent<Camera>() is Camera camera) {
             parts.Add("size " + camera.orthographicSize.ToString("0.##"));
         }
@@ -141,7 +144,7 @@ public static class Program
         string magnet = coinMagnet.IsEnabled() ? "active" : GameLogic.hasMagnet ? "held" : "none";
         Console.WriteLine("time " + Time.time.ToString("0.##") + " playing " + GameLogic.playing + " score " + GameLogic.score
             + " money " + GameLogic.money + " high " + UnityEngine.Object.FindObjectOfType<GameLogic>().highScore
-            + " lives " + Player.numLives + "/" + Player.maxLives + " gravity " + GameLogic.GravityDirection
+            + " lives " + Player.numLives + "/" + Player.maxLives + " gravity " + GameLogic.GravityDirection + " " + Physics2D.gravity
             + " turrets " + GameObject.FindGameObjectsWithTag("turret").Length
             + " shots " + (GameObject.FindGameObjectsWithTag("bullet").Length - coins) + " coins " + coins
             + " magnet " + magnet + " timeScale " + Time.timeScale);

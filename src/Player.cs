@@ -114,9 +114,8 @@ public class Player : MonoBehaviour
     public void updateStats()
     {
         speed = speeds[PlayerPrefs.GetInt("speedStatsstate")];
-        // Multiplied by the gravity direction at load time; Update recomputes jumpForce from the
-        // sign each jump.
-        jumpForceNotAffectedByGravity = (int)jumpForces[PlayerPrefs.GetInt("jumpHeightstate")] * GameLogic.GravityDirection;
+        // Kept unsigned; Update gives jumpForce the sign of the gravity direction at each jump.
+        jumpForceNotAffectedByGravity = (int)jumpForces[PlayerPrefs.GetInt("jumpHeightstate")];
         jumpForce = jumpForceNotAffectedByGravity;
         // A level of 0 means no jumps until the stat is bought.
         maxJumpCount = PlayerPrefs.GetInt("jumpCountstate");

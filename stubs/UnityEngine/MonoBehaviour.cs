@@ -35,6 +35,7 @@ namespace UnityEngine
         }
 
         static List<Routine> routines = new List<Routine>();
+        static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static int frameCount;
 
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator steps)
@@ -97,7 +98,10 @@ namespace UnityEngine
         // An exception in a script is printed and the game goes on, as in the engine.
         internal static void Call(object target, string method, object value = null)
         {
-            MethodInfo m = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            Type type = target.GetType();
+            if (!methods.TryGetValue((type, method), out MethodInfo m)) {
+                m = methods[(type, method)] = type.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            }
             try {
                 m?.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { value });
             } catch (TargetInvocationException e) {
