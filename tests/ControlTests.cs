@@ -20,7 +20,7 @@ public class ControlTests
     public void HudShowsLivesScoreCoinsAndHighScore()
     {
         string[] lines = Game.Run("wait 0.1; show Hearts; show MoneyText; show HighScoreText"
-            + "; enter StartLine; wait 30; hit bullet(Clone) Ground; hit bullet(Clone) Player; hit bullet Player; wait 0.1; show Hearts; show ScoreText",
+            + "; enter StartLine; wait 30; hit bullet(Clone) Ground; hit bullet(Clone) Player; hit bullet(Clone) Player; wait 0.1; show Hearts; show ScoreText",
             Game.Saved("LifeCountstate=3; highScore=4; money=9"));
         Assert.Contains("sprites heart heart heart none none", Game.Shown(lines, "Hearts")[0]);
         Assert.Contains("text \"= 9\"", Game.Shown(lines, "MoneyText")[0]);

@@ -20,24 +20,28 @@ public class RoundTests
         Assert.Contains(statuses.Take(12), s => Game.Get(s, "turrets") != "0");
         Assert.All(statuses, s => Assert.InRange(int.Parse(Game.Get(s, "turrets")), 0, 6));
 
-        var seen = new Dictionary<string, List<(float time, string motor)>>();
+        // "show turret" shows the oldest turret: a run of one position, sliding in then back, is one turret's life.
+        var runs = new List<List<(float time, string motor)>>();
+        string last = null;
         for (int i = 0; i < lines.Length - 1; i++) {
             Match m = Regex.Match(lines[i], @"^turret\d\(Clone\) at \((\S+), (\S+)\), rotation (\d+), velocity \S+ \S+, motor ([-\d.]+)");
-            if (m.Success) {
-                string[] side = sides[m.Groups[3].Value].Split(' ');
-                Assert.Equal(side[1], m.Groups[side[0] == "x" ? 1 : 2].Value);
-                float time = float.Parse(Game.Get(lines[i + 1], "time"), CultureInfo.InvariantCulture);
-                seen.TryAdd(m.Groups[1].Value + m.Groups[2].Value, new List<(float, string)>());
-                seen[m.Groups[1].Value + m.Groups[2].Value].Add((time, m.Groups[4].Value));
+            if (!m.Success) {
+                continue;
             }
+            string[] side = sides[m.Groups[3].Value].Split(' ');
+            Assert.Equal(side[1], m.Groups[side[0] == "x" ? 1 : 2].Value);
+            if (m.Groups[1].Value + m.Groups[2].Value != last || runs.Last().Last().motor != m.Groups[4].Value && m.Groups[4].Value == "2.5") {
+                runs.Add(new List<(float, string)>());
+            }
+            last = m.Groups[1].Value + m.Groups[2].Value;
+            runs.Last().Add((float.Parse(Game.Get(lines[i + 1], "time"), CultureInfo.InvariantCulture), m.Groups[4].Value));
         }
-        Assert.NotEmpty(seen);
-        // Each turret slides in, slides back after its shots and is gone within 6.5 s.
-        foreach (var turret in seen.Values) {
+        Assert.NotEmpty(runs);
+        // Each turret is gone within 6.5 s, sliding back after its shots.
+        foreach (var turret in runs) {
             Assert.InRange(turret.Last().time - turret.First().time, 0, 6.5f);
-            Assert.DoesNotContain("-2.5 2.5", string.Join(" ", turret.Select(t => t.motor)));
         }
-        Assert.Contains(seen.Values, t => t.Last().motor == "-2.5");
+        Assert.Contains(runs, t => t.Last().motor == "-2.5");
     }
 
     [Fact]
@@ -62,9 +66,9 @@ public class DeathTests
     public void DeadlyShotCostsLifeAndLastOneEndsRound()
     {
         string prefs = Game.Saved("LifeCountstate=1");
-        string[] lines = Game.Run("enter StartLine; wait 30; hit bullet(Clone) Ground; hit bullet(Clone) Player; hit bullet Player"
+        string[] lines = Game.Run("enter StartLine; wait 30; hit bullet(Clone) Ground; hit bullet(Clone) Player; hit bullet(Clone) Player"
             + "; wait 0.3; show Camera; wait 0.3; show Camera; wait 0.3; show Camera; wait 0.2; show Camera; wait 0.3; show Camera"
-            + "; move Player 3 3; wait 3; hit bullet Player; wait 0.1; show Player"
+            + "; move Player 3 3; wait 20; hit bullet(Clone) Player; wait 0.1; show Player"
             + "; click SettingsButton; wait 3; click CloseSettings; wait 1.8; wait 0.2; quit", prefs);
         string[] statuses = Game.Statuses(lines), camera = Game.Shown(lines, "Camera");
         Assert.Equal("1", Game.Get(statuses[4], "score"));

@@ -81,7 +81,7 @@ public class ShopTests
     public void ProgressSavedAtQuitIsThereAtNextStart()
     {
         string prefs = Game.Saved("money=100");
-        Game.Run("click jumpHeight; click Accept; enter StartLine; wait 30; hit bullet(Clone) Ground; hit bullet(Clone) Player; hit bullet Player; wait 0.1; quit", prefs);
+        Game.Run("click jumpHeight; click Accept; enter StartLine; wait 30; hit bullet(Clone) Ground; hit bullet(Clone) Player; hit bullet(Clone) Player; wait 0.1; quit", prefs);
         string[] lines = Game.Run("wait 0.1; show jumpHeight", prefs);
         Assert.Contains("money 91 high 1", Game.Statuses(lines).Last());
         Assert.Contains("sprites yellowBox greyBox", Game.Shown(lines, "jumpHeight")[0]);
