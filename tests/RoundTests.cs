@@ -13,12 +13,14 @@ public class RoundTests
     [Fact]
     public void TurretsSpawnOnlyInRoundOnTheirSidesAndLeaveAfterFiring()
     {
-        string commands = "wait 10; enter StartLine" + string.Concat(Enumerable.Repeat("; wait 0.25; show turret", 320));
+        // Spawn gaps shrink until the cap holds the count at 6.
+        string commands = "wait 10; enter StartLine" + string.Concat(Enumerable.Repeat("; wait 0.25; show turret", 320)) + string.Concat(Enumerable.Repeat("; wait 1", 120));
         string[] lines = Game.Run(commands);
         string[] statuses = Game.Statuses(lines);
         Assert.Equal("0", Game.Get(statuses[1], "turrets"));
         Assert.Contains(statuses.Take(12), s => Game.Get(s, "turrets") != "0");
         Assert.All(statuses, s => Assert.InRange(int.Parse(Game.Get(s, "turrets")), 0, 6));
+        Assert.Contains(statuses, s => Game.Get(s, "turrets") == "6");
 
         // "show turret" shows the oldest turret: a run of one position, sliding in then back, is one turret's life.
         var runs = new List<List<(float time, string motor)>>();

@@ -7,19 +7,19 @@ public class ShopTests
     [Fact]
     public void ShopRowSellsLevelsWhileCoinsLastUntilFull()
     {
-        string prefs = Game.Saved("money=15");
-        string[] lines = Game.Run("click speedStats; show Confirm(Clone); click Accept; wait 0.1; show speedStats; tilt 1; wait 0.1; show Player"
+        string prefs = Game.Saved("money=35");
+        string[] lines = Game.Run("click speedStats; show Confirm(Clone); click Accept; click speedStats; click Accept; wait 0.1; show speedStats; tilt 1; wait 0.1; show Player"
             + "; click speedStats; click Accept; show Confirm(Clone); wait 1; click Cancel; show Confirm(Clone); quit", prefs);
         string[] statuses = Game.Statuses(lines), dialog = Game.Shown(lines, "Confirm(Clone)");
         Assert.Contains("\"Would you like to upgrade speed for 10 coins?\"", dialog[0]);
-        Assert.Equal("5", Game.Get(statuses[3], "money"));
-        Assert.Contains("sprites yellowBox greyBox greyBox greyBox greyBox, text \"20\"", Game.Shown(lines, "speedStats")[0]);
-        Assert.Contains("velocity (3, 0)", Game.Shown(lines, "Player")[0]);
+        Assert.Equal("5", Game.Get(statuses[5], "money"));
+        Assert.Contains("sprites yellowBox yellowBox greyBox greyBox greyBox, text \"40\"", Game.Shown(lines, "speedStats")[0]);
+        Assert.Contains("velocity (4, 0)", Game.Shown(lines, "Player")[0]);
         Assert.Contains("\"You do not have enough coins\"", dialog[1]);
-        Assert.Equal(statuses[11].Replace("timeScale 0", ""), statuses[12].Replace("timeScale 0", ""));
-        Assert.Contains("timeScale 1", statuses[13]);
+        Assert.Equal(statuses[13], statuses[14]);
+        Assert.Contains("timeScale 1", statuses[15]);
         Assert.Contains("nothing named Confirm(Clone)", lines);
-        Assert.Contains("speedStatsstate=1", File.ReadAllText(prefs));
+        Assert.Contains("speedStatsstate=2", File.ReadAllText(prefs));
 
         lines = Game.Run("wait 0.1; show speedStats; click speedStats; show Confirm(Clone)", Game.Saved("money=500; speedStatsstate=5"));
         Assert.Contains("text \"Full\"", Game.Shown(lines, "speedStats")[0]);

@@ -1,7 +1,6 @@
 // Stand-in for the ad plugin's classes (not the plugin's code): no network and no real ads;
 // each call prints what it does.
 using System;
-using System.Collections.Generic;
 
 namespace GoogleMobileAds.Api
 {
@@ -14,15 +13,10 @@ namespace GoogleMobileAds.Api
     {
         public const string TestDeviceSimulator = "SIMULATOR";
 
+        // Every request here is a test request: no ads are served.
         public class Builder
         {
-            List<string> testDevices = new List<string>();
-
-            public Builder AddTestDevice(string deviceId)
-            {
-                testDevices.Add(deviceId);
-                return this;
-            }
+            public Builder AddTestDevice(string deviceId) { return this; }
 
             public AdRequest Build() { return new AdRequest(); }
         }
