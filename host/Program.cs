@@ -66,14 +66,12 @@ public static class Program
                 break;
             case "enter":
             case "leave":
-                PlayerLoop.RunStarts();
                 Find(words[1], true).SendMessage(words[0] == "enter" ? "OnTriggerEnter2D" : "OnTriggerExit2D", Find("Player").GetComponent<Collider2D>());
                 break;
             case "move":
                 Find(words[1]).transform.position = new Vector2(float.Parse(words[2]), float.Parse(words[3]));
                 break;
             case "hit":
-                PlayerLoop.RunStarts();
                 GameObject a = Find(words[1], true), b = Find(words[2], true);
                 a.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = b });
                 b.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = a });

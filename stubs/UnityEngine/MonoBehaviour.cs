@@ -78,7 +78,7 @@ namespace UnityEngine
             RunStarts();
         }
 
-        internal static void RunStarts()
+        static void RunStarts()
         {
             foreach (MonoBehaviour b in Behaviours()) {
                 if (!b.started && Live(b)) {
