@@ -137,8 +137,7 @@ public static class Program
 
     static void Status()
     {
-        bullet[] bullets = GameObject.all.Select(g => g.GetComponent<bullet>()).Where(b => b != null).ToArray();
-        int coins = bullets.Count(b => !b.isDeadly);
+        int coins = GameObject.all.Count(g => g.GetComponent<bullet>() is bullet b && !b.isDeadly);
         string magnet = coinMagnet.IsEnabled() ? "active" : GameLogic.hasMagnet ? "held" : "none";
         Console.WriteLine("time " + Time.time.ToString("0.##") + " playing " + GameLogic.playing + " score " + GameLogic.score
             + " money " + GameLogic.money + " high " + UnityEngine.Object.FindObjectOfType<GameLogic>().highScore
