@@ -2,8 +2,8 @@ using UnityEngine;
 using GoogleMobileAds.Api;
 
 /// <summary>
-/// Each call creates a new ad object and starts loading it; the caller owns it and must destroy or
-/// replace it.
+/// Each call creates a new ad object and starts loading it; the caller owns it and must destroy it
+/// before replacing it.
 /// </summary>
 public class AdController {
 

@@ -90,6 +90,7 @@ public class GameLogic : MonoBehaviour {
             if (popup.IsLoaded() && noAdCount > 5) {
                 popup.Show();
                 noAdCount = 0;
+                popup.Destroy();
                 popup = ac.RequestInterstitial();
             }
             noAdCount++;

@@ -7,6 +7,7 @@ public class Shield : MonoBehaviour {
     private float t;
     // Use this for initialization
     void Start () {
+        shield = transform;
         player = FindObjectOfType<Player>();
         shield.transform.position = player.transform.position;
         t = Time.time;

@@ -44,9 +44,8 @@ public class SoundManager : MonoBehaviour
     }
 
     public void play(AudioClip clip) {
-        // PlayOneShot scales by the source volume too, which already equals the slider value, so
-        // 0.5 plays at 0.25.
-        fx.PlayOneShot(clip, sfxVolSlider.value);
+        // PlayOneShot scales by the source volume, which already equals the slider value.
+        fx.PlayOneShot(clip);
     }
 
 }

@@ -48,5 +48,7 @@ namespace GoogleMobileAds.Api
         public bool IsLoaded() { return loaded; }
 
         public void Show() { Console.WriteLine("interstitial shown"); }
+
+        public void Destroy() { Console.WriteLine("interstitial destroyed"); }
     }
 }

@@ -19,7 +19,7 @@ namespace UnityEngine
     {
         public float volume = 1;
 
-        public void PlayOneShot(AudioClip clip, float volumeScale)
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1)
         {
             Console.WriteLine("sound " + clip.name + " at " + volume * volumeScale);
         }
