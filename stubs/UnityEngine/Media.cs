@@ -19,9 +19,9 @@ namespace UnityEngine
     {
         public float volume = 1;
 
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1)
+        public void PlayOneShot(AudioClip clip)
         {
-            Console.WriteLine("sound " + clip.name + " at " + volume * volumeScale);
+            Console.WriteLine("sound " + clip.name + " at " + volume);
         }
     }
 }
