@@ -48,7 +48,7 @@ public class GameLogic : MonoBehaviour {
     }
 
     public void Start() {
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Application.targetFrameRate = 60;
 
         // Scaling by height/width keeps the visible half-width fixed, e.g. 640x960 gives 6.5 / 640
@@ -68,7 +68,7 @@ public class GameLogic : MonoBehaviour {
         // GetInt returns 0 for a missing key, so a fresh or wiped save starts at zero.
         highScore = PlayerPrefs.GetInt("highScore");
         money = PlayerPrefs.GetInt("money");
-        hasMagnet = (PlayerPrefs.GetInt("hasMagnet") == 1) ? true : false;
+        hasMagnet = PlayerPrefs.GetInt("hasMagnet") == 1;
         highScoreText.text = "High Score = " + highScore;
         moneyText.text = "= " + money;
         // Start is also re-run after a data reset, so gravity and time scale are set here rather
@@ -239,7 +239,7 @@ public class GameLogic : MonoBehaviour {
 
         //if a turret is in the way of new turret, destroy new turret
         for (int i = 0; i < turrets.Count; i++) {
-            Transform t = ((Transform)turrets[i]);
+            Transform t = (Transform)turrets[i];
             // Overlap within 2 units on both axes re-rolls side, type and position through a
             // recursive call.
             if (x > t.position.x - 2 && x < t.position.x + 2 && y > t.position.y - 2 && y < t.position.y + 2) { 
@@ -248,7 +248,7 @@ public class GameLogic : MonoBehaviour {
             }
         }
         
-        Transform turret = Instantiate(turretPrefabs[type]) as Transform;
+        Transform turret = Instantiate(turretPrefabs[type]);
         turret.Rotate(0, 0, z);
         turret.position = new Vector2(x, y);
         turrets.Add(turret);
