@@ -14,7 +14,7 @@ public class coinMagnet : MonoBehaviour {
 
     private static bool isActive = false;
     private float maxTime = 30f;
-    private float maxYPos = -466;
+    private float maxXPos = -466;
     private void init() {
         progressBar.SetActive(true);
         startTime = Time.time;
@@ -29,9 +29,9 @@ public class coinMagnet : MonoBehaviour {
             activateFlag = false;
         }
         float delta = Time.time - startTime;
-        // The slider moves linearly from x 0 to maxYPos over maxTime, e.g. 15 seconds in gives x
+        // The slider moves linearly from x 0 to maxXPos over maxTime, e.g. 15 seconds in gives x
         // -233.
-        slider.localPosition = new Vector3(delta * (maxYPos / maxTime), 0, 0);
+        slider.localPosition = new Vector3(delta * (maxXPos / maxTime), 0, 0);
 
         if (delta > maxTime)
         {
