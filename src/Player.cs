@@ -29,7 +29,7 @@ public class Player : MonoBehaviour
 
 
     static public int DesiredOrientation = 1; // should face forwards to start
-    static public int ActualOrientation = 1; // punter should facte forwards to start
+    static public int ActualOrientation = 1; // punter should face forwards to start
     /// <summary>
     /// True means no rotation is in progress; Flip sets it false to start a 180-degree turn.
     /// </summary>
